@@ -93,6 +93,7 @@ public class ManMenueManager : MonoBehaviour {
             man_panal.SetActive(false);
             level = true;
             menue = false;
+            fromNext();
         }
     
         // Sound_Source must be fetched before check_sound, because game_soundOF plays a click
@@ -135,9 +136,9 @@ public class ManMenueManager : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        // Back handling runs only while man_panal is active, so Escape has no effect from the
-        // stage or truck screens.
-        if (Input.GetKeyDown(KeyCode.Escape) && man_panal.activeSelf){
+        // Escape returns from the stage and level screens to the main panel, and on the main panel
+        // shows or hides the quit prompt.
+        if (Input.GetKeyDown(KeyCode.Escape)){
             if (stage_panal.activeSelf)
             {
                 man_panal.SetActive(true);
@@ -628,17 +629,15 @@ public class ManMenueManager : MonoBehaviour {
             load_14.SetActive(false);
         if (PlayerPrefs.GetInt("un_lock") >= 15)
             load_15.SetActive(false);
-        // The checks for levels 16 to 20 and 26 to 30 read the "load_3" key, not "un_lock", so
-        // those overlays follow a different stored value.
-        if (PlayerPrefs.GetInt("load_3") >= 16)
+        if (PlayerPrefs.GetInt("un_lock") >= 16)
             load_16.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 17)
+        if (PlayerPrefs.GetInt("un_lock") >= 17)
             load_17.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 18)
+        if (PlayerPrefs.GetInt("un_lock") >= 18)
             load_18.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 19)
+        if (PlayerPrefs.GetInt("un_lock") >= 19)
             load_19.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 20)
+        if (PlayerPrefs.GetInt("un_lock") >= 20)
             load_20.SetActive(false);
         if (PlayerPrefs.GetInt("un_lock") >= 21)
             load_21.SetActive(false);
@@ -650,15 +649,15 @@ public class ManMenueManager : MonoBehaviour {
             load_24.SetActive(false);
         if (PlayerPrefs.GetInt("un_lock") >= 25)
             load_25.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 26)
+        if (PlayerPrefs.GetInt("un_lock") >= 26)
             load_26.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 27)
+        if (PlayerPrefs.GetInt("un_lock") >= 27)
             load_27.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 28)
+        if (PlayerPrefs.GetInt("un_lock") >= 28)
             load_28.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 29)
+        if (PlayerPrefs.GetInt("un_lock") >= 29)
             load_29.SetActive(false);
-        if (PlayerPrefs.GetInt("load_3") >= 30)
+        if (PlayerPrefs.GetInt("un_lock") >= 30)
             load_30.SetActive(false);
     }
 
