@@ -130,7 +130,7 @@ public static class Example
         menu.AddComponent<AudioSource>();
         var manager = menu.AddComponent<ManMenueManager>();
         manager.loadingTime = 5;
-        Fill(manager, name => name is "man_panal" or "panal_menur_btn" or "bg" or "btn_musicON" or "btn_soundON" || name.StartsWith("load_"));
+        Fill(manager, name => name is "man_panal" or "panal_menur_btn" or "bg" or "panalStages" or "btn_musicON" or "btn_soundON" || name.StartsWith("load_"));
     }
 
     public static void GamePlay()
