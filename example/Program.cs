@@ -95,7 +95,7 @@ public static class Example
         Console.WriteLine(SceneManager.sceneName + ": " + string.Join(" ", Object.FindObjectsOfType<Transform>().Select(t => t.gameObject.name)));
         foreach (var text in Object.FindObjectsOfType<Text>()) Console.WriteLine(text.gameObject.name + ": " + text.text);
         foreach (var bar in Object.FindObjectsOfType<Slider>()) Console.WriteLine("loading bar: " + bar.value.ToString("0%"));
-        foreach (var name in new[] { "Player", "pointer" })
+        foreach (var name in new[] { "Player", "pointer", "panalStages" })
         {
             var o = GameObject.Find(name);
             if (o != null) Console.WriteLine(name + " at " + o.transform.position + ", facing " + o.transform.eulerAngles.y.ToString("0") + "°");
