@@ -107,15 +107,15 @@ public static class Example
     {
         foreach (var field in script.GetType().GetFields().Where(f => f.DeclaringType == script.GetType() && f.GetValue(script) == null))
         {
+            if (field.FieldType == typeof(AudioClip))
+            {
+                field.SetValue(script, new AudioClip { name = field.Name });
+                continue;
+            }
             var o = new GameObject(field.Name);
             o.SetActive(shown(field.Name));
             if (field.FieldType == typeof(GameObject)) field.SetValue(script, o);
             else if (field.FieldType == typeof(GameObject[])) field.SetValue(script, new[] { o });
-            else if (field.FieldType == typeof(AudioClip))
-            {
-                Object.Destroy(o);
-                field.SetValue(script, new AudioClip { name = field.Name });
-            }
             else
             {
                 o.SetActive(true);
