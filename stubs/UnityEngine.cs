@@ -57,9 +57,7 @@ namespace UnityEngine
         // Calls the method of that name, private ones too, on every script of the object.
         public void SendMessage(string methodName, object value = null)
         {
-            foreach (var b in components.OfType<MonoBehaviour>().ToArray())
-                b.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    ?.Invoke(b, value == null ? null : new[] { value });
+            foreach (var b in components.OfType<MonoBehaviour>().ToArray()) b.Call(methodName, value);
         }
 
         public static GameObject Find(string name) { return Engine.scene.Find(o => o.active && o.name == name); }
@@ -78,6 +76,12 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+
+        internal void Call(string method, object value = null)
+        {
+            GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                ?.Invoke(this, value == null ? null : new[] { value });
+        }
 
         public static void print(object message) { Console.WriteLine(message); }
 
@@ -131,21 +135,16 @@ namespace UnityEngine
             routines.Clear();
         }
 
-        static MonoBehaviour[] Scripts()
-        {
-            return Object.FindObjectsOfType<MonoBehaviour>();
-        }
-
         /// <summary>One frame: Start where due, Update, physics, coroutines, then a pending scene load.</summary>
         public static void Frame()
         {
-            foreach (var b in Scripts().Where(b => !b.started))
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started))
             {
                 b.started = true;
-                b.GetType().GetMethod("Start", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, null);
+                b.Call("Start");
             }
-            foreach (var b in Scripts())
-                if (scene.Contains(b.gameObject)) b.GetType().GetMethod("Update", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(b, null);
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
+                if (scene.Contains(b.gameObject)) b.Call("Update");
             foreach (var rb in Object.FindObjectsOfType<Rigidbody>()) rb.Fall();
             Time.time += Time.deltaTime;
             foreach (var r in routines.ToArray())
