@@ -117,6 +117,7 @@ public class missions : MonoBehaviour {
         if(collision.collider.tag == "Police" && bag_player.activeSelf)
         {
             gamemanager.levelCompleat();
+            playing = false;
             // Setting both speeds to 0 freezes the player once a level ends.
             playermove.Forwordspeed = 0; ;
             playermove.routationSpeed = 0;
@@ -125,6 +126,7 @@ public class missions : MonoBehaviour {
         if (collision.collider.tag == "enemy_sleep")
         {
             gamemanager.levelCompleat();
+            playing = false;
             playermove.Forwordspeed = 0; ;
             playermove.routationSpeed = 0;
             playPanel.SetActive(false);
@@ -137,6 +139,7 @@ public class missions : MonoBehaviour {
             // enemy_car goes through the delayed 12-second completion scene instead of calling
             // levelCompleat right away.
             mission_compleat();
+            playing = false;
             playermove.Forwordspeed = 0; ;
             playermove.routationSpeed = 0;
             playPanel.SetActive(false);
