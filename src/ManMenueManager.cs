@@ -330,6 +330,8 @@ public class ManMenueManager : MonoBehaviour {
         Sound_Source.PlayOneShot(button_sound);
         btn_quit.SetActive(false);
         panal_menur_btn.SetActive(true);
+        menue = true;
+        level = false;
     }
     public void more()
     {
