@@ -119,7 +119,7 @@ public class missions : MonoBehaviour {
             gamemanager.levelCompleat();
             playing = false;
             // Setting both speeds to 0 freezes the player once a level ends.
-            playermove.Forwordspeed = 0; ;
+            playermove.Forwordspeed = 0;
             playermove.routationSpeed = 0;
             playPanel.SetActive(false);
         }
@@ -127,7 +127,7 @@ public class missions : MonoBehaviour {
         {
             gamemanager.levelCompleat();
             playing = false;
-            playermove.Forwordspeed = 0; ;
+            playermove.Forwordspeed = 0;
             playermove.routationSpeed = 0;
             playPanel.SetActive(false);
             print("enemy_sleep......");
@@ -140,7 +140,7 @@ public class missions : MonoBehaviour {
             // levelCompleat right away.
             mission_compleat();
             playing = false;
-            playermove.Forwordspeed = 0; ;
+            playermove.Forwordspeed = 0;
             playermove.routationSpeed = 0;
             playPanel.SetActive(false);
             print("enemy_sleep......");
