@@ -8,10 +8,6 @@ using GoogleMobileAds.Api;
 
 public class onclickCanves : MonoBehaviour {
 
-    public onclickCanves()
-    {
-
-    }
     // Use this for initialization
     void Start()
     {
